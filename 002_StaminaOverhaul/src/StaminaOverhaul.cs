@@ -32,7 +32,7 @@ namespace StaminaOverhaul
             this.assembly = Assembly.GetExecutingAssembly();
             this.modFolder = Path.GetDirectoryName(assembly.Location);
             
-            Harmony.CreateAndPatchAll(typeof(Patches), null);
+            this.harmony.CreateClassProcessor(typeof(Patches)).Patch();
         }
     }
 
