@@ -18,12 +18,10 @@ public class PluginTests : IDisposable
         Paths.ConfigPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
         _configFile = Path.Combine(Paths.ConfigPath, "SkillsGiveMoreCarryWeight.cfg");
         Character.s_characters.Clear();
-        Unpatch();
     }
 
     public void Dispose()
     {
-        Unpatch();
         if (Directory.Exists(Paths.ConfigPath)) Directory.Delete(Paths.ConfigPath, true);
     }
 
@@ -116,8 +114,7 @@ public class PluginTests : IDisposable
         player.UpdateStats(1f);
         Assert.Equal(50f + 50f * (float)Math.Sin(0.01), player.m_stamina, 3);
 
-        Player encumbered = Load();
-        encumbered.m_carriedWeight = 1000f;
+        Player encumbered = new Player { m_carriedWeight = 1000f };
         encumbered.UpdateStats(1f);
         Assert.Equal(0f, encumbered.m_encumberedStaminaDrain);
     }
