@@ -7,7 +7,8 @@ using UnityEngine;
 
 public static class Program
 {
-    const float dt = 1f;
+    // A tick of one frame at 50 frames a second.
+    const float dt = 0.02f;
 
     public static int Main(string[] args)
     {

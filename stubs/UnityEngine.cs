@@ -38,6 +38,8 @@ namespace UnityEngine
     {
         public static float Sin(float f) => (float)Math.Sin(f);
 
+        public static float Max(float a, float b) => Math.Max(a, b);
+
         // t is clamped to 0..1.
         public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
     }

@@ -109,10 +109,16 @@ public class PluginTests : IDisposable
     [Fact]
     public void RestMovesStaminaAStepTowardMaxAndEndsTheEncumberedDrain()
     {
+        // A frame's tick: the game's own regen would be 0.1.
         Player player = Load();
         player.m_stamina = 50f;
-        player.UpdateStats(1f);
+        player.UpdateStats(0.02f);
         Assert.Equal(50f + 50f * (float)Math.Sin(0.01), player.m_stamina, 3);
+
+        // Near max the game's regen is the larger step, and it reaches max.
+        player.m_stamina = 99.95f;
+        player.UpdateStats(0.02f);
+        Assert.Equal(100f, player.m_stamina);
 
         Player encumbered = new Player { m_carriedWeight = 1000f };
         encumbered.UpdateStats(1f);
@@ -149,8 +155,13 @@ public class PluginTests : IDisposable
 
         new Character().transform.position = new Vector3(10f, 0f, 0f);
         player.OnSneaking(1f);
-        Assert.Equal(0f, player.m_sneakStaminaDrain);
         Assert.Equal(95f, player.m_stamina);
+
+        // Once the monster is gone, sneaking drains again.
+        Character.s_characters.RemoveAt(Character.s_characters.Count - 1);
+        player.OnSneaking(1f);
+        Assert.Equal(5f, player.m_sneakStaminaDrain);
+        Assert.Equal(90f, player.m_stamina);
     }
 
     [Fact]

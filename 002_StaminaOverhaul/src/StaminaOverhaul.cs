@@ -53,13 +53,13 @@ namespace StaminaOverhaul
         static void Postfix(Player __instance, ref float __state)
         {
             // Adjusts only ticks where stamina rose from above zero, so recovery from empty is
-            // left unchanged. The tick's regen is replaced by a step of sin(0.01), about 0.01, of
-            // the gap to max: 50 of 100 becomes 50.5.
+            // left unchanged. The tick's regen becomes a step of sin(0.01), about 0.01, of the gap
+            // to max, or the game's own regen where that is larger: 50 of 100 becomes 50.5.
             if (__state > 0 && __instance.m_stamina > __state) {
                 float maxStamina       = __instance.GetMaxStamina();
                 float t                = Mathf.Sin(0.01f);
                 float smoothedStamina  = Mathf.Lerp(__state, maxStamina, t);
-                __instance.m_stamina   = smoothedStamina;
+                __instance.m_stamina   = Mathf.Max(smoothedStamina, __instance.m_stamina);
             }
 
             if (__instance.IsEncumbered()) {
@@ -92,14 +92,21 @@ namespace StaminaOverhaul
          */
         [HarmonyPatch(typeof(Player), "OnSneaking")]
         [HarmonyPrefix]
-        static void Prefix(Player __instance)
+        static void Prefix(Player __instance, float dt, ref float __state)
         {
-            // If there are monsters in vicinity, stop the stamina drain on Sneak.
+            // If there are monsters in vicinity, stop the stamina drain on Sneak for this tick.
+            __state = __instance.m_sneakStaminaDrain;
             if (LootSpawner.IsMonsterInRange(Player.m_localPlayer.transform.position, 20.0f)) {
-                // Range is tested around the local player, not __instance. The field stays zero
-                // afterwards.
+                // Range is tested around the local player, not __instance. The postfix restores
+                // the field.
                 __instance.m_sneakStaminaDrain = 0.0f;
             }
+        }
+        [HarmonyPatch(typeof(Player), "OnSneaking")]
+        [HarmonyPostfix]
+        static void Postfix(Player __instance, float dt, ref float __state)
+        {
+            __instance.m_sneakStaminaDrain = __state;
         }
 
         /*
